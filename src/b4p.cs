@@ -268,12 +268,12 @@ namespace Dbasic
 				CEnhancedObject=new CEnhancedObject(this);
 				Other=new Dbasic.Other(this);
 				tdRunning=System.Threading.Thread.CurrentThread;
-				// CodeBase is a URI, so the directory starts with the six characters "file:\" and
-				// those are cut off to leave a plain path.
+				// CodeBase is a URI, so the directory starts with "file:\" on Windows and "file:" then
+				// the rooted path under Mono. "file:\" or "file:" is cut off to leave a plain path.
 				b4pdir=Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 				cPPC="true";
-				if(b4pdir.StartsWith("file:\\")) {
-					b4pdir=b4pdir.Remove(0,6);
+				if(b4pdir.StartsWith("file:")) {
+					b4pdir=b4pdir.Remove(0,b4pdir.StartsWith("file:\\")?6:5);
 					// Outside Windows CE the program reports itself as not running on a device.
 					if(Environment.OSVersion.Platform!=PlatformID.WinCE) {
 						cPPC="false";	//Debug mode, not running on device
