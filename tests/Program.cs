@@ -45,6 +45,24 @@ namespace Dbasic.Tests
 			Assert.True(ran,"the program did not reach its message loop");
 		}
 
+		/// <summary>
+		/// Answers the next modal dialog from inside its own message loop, after calling whileOpen.
+		/// </summary>
+		public static void Answer(DialogResult result,Action whileOpen)
+		{
+			Timer timer=new Timer();
+			timer.Interval=50;
+			timer.Tick+=delegate {
+				Form dialog=Application.OpenForms.Cast<Form>().FirstOrDefault(form=>form.Modal);
+				if(dialog==null)
+					return;
+				timer.Dispose();
+				whileOpen();
+				dialog.DialogResult=result;
+			};
+			timer.Start();
+		}
+
 		public static object Get(object owner,string field)
 		{
 			return owner.GetType().GetField(field,Fields).GetValue(owner);
@@ -61,6 +79,14 @@ namespace Dbasic.Tests
 		public static string Sub(b4p program,string name,params object[] args)
 		{
 			return (string)((Delegate)program.htSubs[name]).DynamicInvoke(args);
+		}
+
+		/// <summary>
+		/// The file that the last Other.Sound call plays, with forward slashes.
+		/// </summary>
+		public static string Sound(b4p program)
+		{
+			return ((System.Media.SoundPlayer)Get(Get(program,"Other"),"player")).SoundLocation.Replace('\\','/');
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.IO;
-using System.Media;
 using System.Windows.Forms;
 using Dbasic.EnhancedControls;
 using Xunit;
@@ -37,8 +36,7 @@ namespace Dbasic.Tests
 				Assert.Equal("false",b4p.cPPC);
 				string folder=Path.GetDirectoryName(new System.Uri(typeof(b4p).Assembly.CodeBase).LocalPath);
 				Assert.Equal(folder,program.b4pdir);
-				SoundPlayer player=(SoundPlayer)Program.Get(Program.Get(program,"Other"),"player");
-				Assert.Equal(Path.Combine(folder,"music.wav"),player.SoundLocation.Replace('\\','/'));
+				Assert.Equal(Path.Combine(folder,"music.wav"),Program.Sound(program));
 			});
 		}
 	}
