@@ -43,7 +43,7 @@ namespace Dbasic.EnhancedControls
 		/// <summary>
 		/// Ties each of the control's events to the sub named name_event, when htSubs holds one.
 		/// </summary>
-		public void AddEvents(object control,string name,params string[] eventNames)
+		internal void AddEvents(object control,string name,params string[] eventNames)
 		{
 			foreach(string eventName in eventNames) {
 				if(program.htSubs.ContainsKey(name+"_"+eventName))
@@ -88,7 +88,7 @@ namespace Dbasic.EnhancedControls
 		/// Draws the part src of the image into dest. When transparent, the image's pixels of
 		/// b4p.transColor are left out.
 		/// </summary>
-		public void DrawImage(Graphics graphics,Image image,Rectangle dest,Rectangle src,bool transparent)
+		internal void DrawImage(Graphics graphics,Image image,Rectangle dest,Rectangle src,bool transparent)
 		{
 			ImageAttributes attributes=new ImageAttributes();
 			if(transparent)
@@ -202,7 +202,6 @@ namespace Dbasic.EnhancedControls
 
 
 		public Image MyBitmap {
-			get { return image; }
 			set {
 				image=value;
 				Invalidate();

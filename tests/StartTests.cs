@@ -27,7 +27,7 @@ namespace Dbasic.Tests
 					Assert.Same(menu,button.Parent);
 					Assert.Equal(0,button.Left);
 					Assert.Equal(tops[i],button.Top);
-					Assert.NotNull(button.MyBitmap);
+					Assert.NotNull(Program.Get(button,"image"));
 				}
 				Assert.False(((Microsoft.WindowsCE.Forms.InputPanel)Program.Get(program,"inputPanel")).Enabled);
 				CEnhancedTimer music=(CEnhancedTimer)program.htControls["__main_timermusic"];
