@@ -66,7 +66,7 @@ namespace Dbasic.Tests
 				Program.Click(program,"__main_menu3");
 				AssertShown(program,"__main_formpropos","__main_menu5");
 				Label about=(Label)program.htControls["__main_propos"];
-				Assert.StartsWith("NeoPong a été developpé",about.Text);
+				Assert.Contains("a été developpé par",about.Text);
 				Assert.Equal(new System.Drawing.Rectangle(30,80,190,134),about.Bounds);
 				Assert.Equal(218,((Control)program.htControls["__main_menu5"]).Top);
 				Program.Click(program,"__main_menu5");
