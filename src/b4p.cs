@@ -363,6 +363,8 @@ namespace Dbasic
 			// The star is parked off-screen until timer3 shows it.
 			__game_stardest.X=-15;
 			__game_stardest.Y=-15;
+			((string[])var__game_s_pos)[0]= __game_stardest.X.ToString(cul);
+			((string[])var__game_s_pos)[1]= __game_stardest.Y.ToString(cul);
 			__game_drawer.DrawImage1(__game_bmpstar.Value,__game_starsrc.Value,
 				__game_stardest.Value,bool.Parse("true".ToLower(cul)));
 			__game_screen_refresh();
@@ -968,6 +970,8 @@ namespace Dbasic
 							__game_drawer.FillRectangle(__game_erasebrush.Value,__game_stardest.Value);
 							__game_stardest.X=-20;
 							__game_stardest.Y=-20;
+							((string[])var__game_s_pos)[0]= __game_stardest.X.ToString(cul);
+							((string[])var__game_s_pos)[1]= __game_stardest.Y.ToString(cul);
 							__game_drawer.DrawImage1(__game_bmpstar.Value,__game_starsrc.Value,
 								__game_stardest.Value,bool.Parse("true".ToLower(cul)));
 							__game_screen_refresh();
@@ -1337,7 +1341,7 @@ namespace Dbasic
 			var__game_g_tick3=(double.Parse(var__game_g_tick3==""?"0":var__game_g_tick3,cul)+1).ToString(cul);
 			__game_drawer.FillRectangle(__game_erasebrush.Value,__game_stardest.Value);
 			if(LCompareEqual(var__game_g_tick3,"1")) {
-				var__game_s_nb=((double)(rnd.Next(0,3))).ToString(cul);
+				var__game_s_nb=((double)(rnd.Next(0,4))).ToString(cul);
 				var__game_s_display="true";
 				if(LCompareEqual(var__game_s_nb,"0")) {
 					__game_stardest.X=(int)((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width/fixX)/3);

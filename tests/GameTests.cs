@@ -1,5 +1,7 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Dbasic.EnhancedControls;
 using Xunit;
@@ -160,14 +162,21 @@ namespace Dbasic.Tests
 		{
 			Program.Run(program => {
 				Play(program,"__main_menu6");
-				Program.Sub(program,"__game_timer3_tick");
-				string[] star=(string[])Program.Get(program,"var__game_s_pos");
 				ImageLib.Rectangle stardest=Rect(program,"__game_stardest");
-				Assert.Contains(new Point(stardest.X,stardest.Y),new[] {new Point(80,89),new Point(160,89),new Point(80,178),new Point(160,178)});
+				// Each first tick picks one of the four places at random; a hundred picks reach all four.
+				HashSet<Point> places=new HashSet<Point>();
+				for(int pick=0;pick<100;pick++) {
+					Program.Set(program,"var__game_g_tick3","0");
+					Program.Sub(program,"__game_timer3_tick");
+					places.Add(new Point(stardest.X,stardest.Y));
+				}
+				Assert.Equal(new[] {new Point(80,89),new Point(160,89),new Point(80,178),new Point(160,178)},places.OrderBy(place=>place.Y).ThenBy(place=>place.X));
+				string[] star=(string[])Program.Get(program,"var__game_s_pos");
 				Assert.Equal(new[] {stardest.X.ToString(),stardest.Y.ToString()},star);
 				Assert.Equal(Picture(program,"__game_listgame",6),Fore(program,stardest.X+7,stardest.Y+7));
 
-				Program.Sub(program,"__game_formgame_mousedown",(stardest.X+7).ToString(),(stardest.Y+7).ToString());
+				Point hit=new Point(stardest.X,stardest.Y);
+				Program.Sub(program,"__game_formgame_mousedown",(hit.X+7).ToString(),(hit.Y+7).ToString());
 				Assert.Equal(new Rectangle(-20,-20,15,15),stardest.Value);
 				Assert.Equal("true",Program.Get(program,"var__game_s_touch"));
 				Assert.EndsWith("/smash.wav",Program.Sound(program));
@@ -176,6 +185,16 @@ namespace Dbasic.Tests
 				Assert.Equal(133,Rect(program,"__game_balldest").Y);
 				Tick(program,110,35,"0","7");
 				Assert.Equal("-7",Speed(program)[1]);
+				Assert.Equal("false",Program.Get(program,"var__game_s_touch"));
+
+				// Neither the star once hit nor one that a new rally parked is found where it stood.
+				Program.Sub(program,"__game_formgame_mousedown",(hit.X+7).ToString(),(hit.Y+7).ToString());
+				Assert.Equal("false",Program.Get(program,"var__game_s_touch"));
+				Program.Sub(program,"__game_init_game");
+				Program.Sub(program,"__game_timer3_tick");
+				Point shown=new Point(stardest.X,stardest.Y);
+				Program.Sub(program,"__game_init_game");
+				Program.Sub(program,"__game_formgame_mousedown",(shown.X+7).ToString(),(shown.Y+7).ToString());
 				Assert.Equal("false",Program.Get(program,"var__game_s_touch"));
 			});
 		}
