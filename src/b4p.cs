@@ -601,9 +601,8 @@ namespace Dbasic
 
 
 			try {
-			// The expression equals -240. The slide runs right in steps of 10 up to 0, which is 25
-			// positions.
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			// The slide runs right from -240 in steps of 10 up to 0, which is 25 positions.
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu1.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -612,7 +611,7 @@ namespace Dbasic
 				j=j+10;
 				var__main_m=j.ToString(cul);
 				}
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu2.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -621,7 +620,7 @@ namespace Dbasic
 				j=j+10;
 				var__main_m=j.ToString(cul);
 				}
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu3.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -630,7 +629,7 @@ namespace Dbasic
 				j=j+10;
 				var__main_m=j.ToString(cul);
 				}
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu4.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -1512,7 +1511,7 @@ namespace Dbasic
 
 
 			try {
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu6.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -1521,7 +1520,7 @@ namespace Dbasic
 				j=j+10;
 				var__main_m=j.ToString(cul);
 				}
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu7.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
@@ -1530,7 +1529,7 @@ namespace Dbasic
 				j=j+10;
 				var__main_m=j.ToString(cul);
 				}
-			var__main_m=((-240)+((-10)-((-10)))).ToString(cul);
+			var__main_m="-240";
 			j=double.Parse(var__main_m,cul);
 			while(j<=0) {
 				__main_menu8.Left=(int)(double.Parse(var__main_m==""?"0":var__main_m,cul)*fixX);
