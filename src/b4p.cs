@@ -875,7 +875,7 @@ namespace Dbasic
 
 		private string __main_remove_formpropos()
 		{
-		string __main_remove_formpropos_ret="";
+		string __main_remove_formproposRet="";
 		string var__main_m="";
 		double j;
 
@@ -891,7 +891,7 @@ namespace Dbasic
 				}
 			}
 			catch(Exception Exc){ ShowError(Exc,"__main_remove_formpropos");}
-			return __main_remove_formpropos_ret;
+			return __main_remove_formproposRet;
 		}
 
 
@@ -1546,7 +1546,7 @@ namespace Dbasic
 
 		private string __main_add_formpropos()
 		{
-		string __main_add_formpropos_ret="";
+		string __main_add_formproposRet="";
 		string var__main_m="";
 		double j;
 
@@ -1568,7 +1568,7 @@ namespace Dbasic
 				}
 			}
 			catch(Exception Exc){ ShowError(Exc,"__main_add_formpropos");}
-			return __main_add_formpropos_ret;
+			return __main_add_formproposRet;
 		}
 
 
@@ -1600,7 +1600,7 @@ namespace Dbasic
 
 		private string __main_add_formoptions()
 		{
-		string __main_add_formoptions_ret="";
+		string __main_add_formoptionsRet="";
 		string var__main_m="";
 		double j;
 
@@ -1617,7 +1617,7 @@ namespace Dbasic
 				}
 			}
 			catch(Exception Exc){ ShowError(Exc,"__main_add_formoptions");}
-			return __main_add_formoptions_ret;
+			return __main_add_formoptionsRet;
 		}
 
 		private string __main_timermusic_tick()
