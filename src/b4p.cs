@@ -27,6 +27,10 @@ namespace Dbasic
 		public static CultureInfo cul = new CultureInfo("en-US",false);
 		public static double scaleX = 1;
 		public static double scaleY = 1;
+		/// <summary>
+		/// Widths and lengths are divided by fixX and fixY before use and multiplied back when set
+		/// on controls, so game math runs in unscaled units.
+		/// </summary>
 		public static double fixX = 1;
 		public static double fixY = 1;
 		public static bool autoScale = false;
@@ -45,10 +49,6 @@ namespace Dbasic
 		public System.Text.ASCIIEncoding ae=new System.Text.ASCIIEncoding();
 		public string sender="";
 		private Other Other;
-		/// <summary>
-		/// Widths and lengths are divided by fixX and fixY before use and multiplied back when set
-		/// on controls, so game math runs in unscaled units.
-		/// </summary>
 		private string[] localVars;
 		public string dateFormat = "MM/dd/yyyy";
 		public string timeFormat = "HH:mm";
