@@ -239,13 +239,13 @@ namespace Dbasic
 				object control=entry.Value;
 				// The main form is left open here because closing it ends the message loop. Every
 				// other form is closed and timers are stopped before disposal.
-				if(control is CEnhancedForm && control!=(object)mainForm)
+				if(control is CEnhancedForm && control!=mainForm)
 					((CEnhancedForm)control).Close();
 				else if(control is System.Windows.Forms.Timer)
 					((System.Windows.Forms.Timer)control).Enabled=false;
 				// A control that fails to dispose must not stop the rest from being released.
 				try {
-					if(control!=null && control is IDisposable)
+					if(control is IDisposable)
 						((IDisposable)control).Dispose();
 				}
 				catch {
@@ -339,7 +339,7 @@ namespace Dbasic
 				__game_player1dest.Value,bool.Parse("true".ToLower(cul)));
 			__game_drawer.FillRectangle(__game_erasebrush.Value,__game_player2dest.Value);
 			__game_player2dest.X=(int)(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width/fixX/2-20);
-			__game_player2dest.Y=(int)10;
+			__game_player2dest.Y=10;
 			__game_drawer.DrawImage1(__game_bmpplayer2.Value,__game_player2src.Value,
 				__game_player2dest.Value,bool.Parse("true".ToLower(cul)));
 			__game_drawer.FillRectangle(__game_erasebrush.Value,__game_balldest.Value);
@@ -536,12 +536,12 @@ namespace Dbasic
 			CEnhancedObject.htShemotAzamim[__game_balldest]="__game_balldest";
 			if(htControls["__game_loosedest"]!=null) CEnhancedObject.htShemotAzamim.Remove(htControls["__game_loosedest"]);
 			__game_loosedest=new ImageLib.Rectangle(
-				-25,(int)(((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY)/(fixY)/2)-120),25,240);
+				-25,(int)(((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY)/fixY/2)-120),25,240);
 			htControls["__game_loosedest"]=(Object)__game_loosedest;
 			CEnhancedObject.htShemotAzamim[__game_loosedest]="__game_loosedest";
 			if(htControls["__game_windest"]!=null) CEnhancedObject.htShemotAzamim.Remove(htControls["__game_windest"]);
 			__game_windest=new ImageLib.Rectangle(
-				-25,(int)(((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY)/(fixY)/2)-120),25,240);
+				-25,(int)(((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height-52*scaleY)/fixY/2)-120),25,240);
 			htControls["__game_windest"]=(Object)__game_windest;
 			CEnhancedObject.htShemotAzamim[__game_windest]="__game_windest";
 			if(htControls["__game_stardest"]!=null) CEnhancedObject.htShemotAzamim.Remove(htControls["__game_stardest"]);
@@ -950,7 +950,7 @@ namespace Dbasic
 				__game_timer1.Enabled=bool.Parse("true".ToLower(cul));
 				__game_timer1.Interval=40;
 				__game_timer3.Enabled=bool.Parse("true".ToLower(cul));
-				__game_timer3.Interval=(int)((double)(rnd.Next(10000,20000)));
+				__game_timer3.Interval=rnd.Next(10000,20000);
 				var__game_g_tick3="0";
 				}
 			// Stores where the finger grabbed, relative to the paddle, so that dragging keeps that
@@ -1340,7 +1340,7 @@ namespace Dbasic
 			var__game_g_tick3=(double.Parse(var__game_g_tick3==""?"0":var__game_g_tick3,cul)+1).ToString(cul);
 			__game_drawer.FillRectangle(__game_erasebrush.Value,__game_stardest.Value);
 			if(LCompareEqual(var__game_g_tick3,"1")) {
-				var__game_s_nb=((double)(rnd.Next(0,4))).ToString(cul);
+				var__game_s_nb=rnd.Next(0,4).ToString(cul);
 				var__game_s_display="true";
 				if(LCompareEqual(var__game_s_nb,"0")) {
 					__game_stardest.X=(int)((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width/fixX)/3);
