@@ -105,8 +105,8 @@ namespace Dbasic.EnhancedControls
 	public class CEnhancedForm : Form, IEnhancedControl
 	{
 		internal b4p program;
-		internal System.Drawing.Bitmap backImage;
-		internal System.Drawing.Bitmap foreImage;
+		internal Bitmap backImage;
+		internal Bitmap foreImage;
 		public string name;
 		public Graphics graphics;
 
@@ -115,7 +115,7 @@ namespace Dbasic.EnhancedControls
 			this.program=program;
 			StartPosition=FormStartPosition.Manual;
 			Bounds=Screen.PrimaryScreen.Bounds;
-			backImage=new System.Drawing.Bitmap(Width,Height);
+			backImage=new Bitmap(Width,Height);
 			graphics=Graphics.FromImage(backImage);
 			SetStyle(ControlStyles.AllPaintingInWmPaint|ControlStyles.UserPaint|ControlStyles.OptimizedDoubleBuffer,true);
 		}
@@ -133,7 +133,7 @@ namespace Dbasic.EnhancedControls
 			set {
 				foreImage=null;
 				if(value) {
-					foreImage=new System.Drawing.Bitmap(backImage.Width,backImage.Height);
+					foreImage=new Bitmap(backImage.Width,backImage.Height);
 					using(Graphics foreGraphics=Graphics.FromImage(foreImage))
 						foreGraphics.Clear(program.transColor);
 				}
