@@ -229,6 +229,7 @@ namespace Dbasic.Tests
 				Assert.Equal(0,((Control)program.htControls["__main_menu4"]).Left);
 			});
 		}
+
 		[Fact]
 		public void WhereTheBallHitsAPaddleSetsItsAngle()
 		{
